@@ -68,10 +68,10 @@ public class GlobalState : State<Monster> {
 				monster.GetFSM().ChangeState(SeeHumanState.Instance);
 			}
 			targetHuman = monster.hits[nearestTargetIndex].getTransformOfPoint();
-            monster.targetsPosition = targetHuman.position + targetHuman.forward * targetHuman.GetComponent<TargetPlayer>().speed * Time.fixedDeltaTime;
+            monster.targetsPosition = targetHuman.position + targetHuman.forward * targetHuman.GetComponent<Player>().speed * Time.fixedDeltaTime;
             // Looks ahead further the farther away the target is. With speed 5, fixedDeltaTime
             // 0.02 and distance 10, the point is 5*0.02*10*4 = 4 units in front.
-            monster.predictedTargetsNextPosition = targetHuman.position + targetHuman.forward * targetHuman.GetComponent<TargetPlayer>().speed * Time.fixedDeltaTime * monster.hits[nearestTargetIndex].getDistance()*4;
+            monster.predictedTargetsNextPosition = targetHuman.position + targetHuman.forward * targetHuman.GetComponent<Player>().speed * Time.fixedDeltaTime * monster.hits[nearestTargetIndex].getDistance()*4;
         }
         else {
 			monster.seeingHuman = false;	

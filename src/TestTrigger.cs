@@ -27,9 +27,9 @@ public class TestTrigger : MonoBehaviour {
 	
 	public void Grow() {
 		grow = true;
+		// The timer restarts, so each call grows by one unit from the current scale over one second.
+		timer = 0;
 		origScale = transform.localScale;
-		// Each call grows by one unit from the current scale but does not reset timer, so a second
-		// call jumps straight to the target.
 		targScale = origScale + new Vector3(1, 1, 1);
 	}
 	

@@ -1,0 +1,6 @@
+/// <summary>
+/// A waypoint where a patrolling monster stops to eat.
+/// </summary>
+public class WaypointEat : Waypoint
+{
+}

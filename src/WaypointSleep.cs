@@ -1,0 +1,6 @@
+/// <summary>
+/// A waypoint where a patrolling monster stops to sleep.
+/// </summary>
+public class WaypointSleep : Waypoint
+{
+}
