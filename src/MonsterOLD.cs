@@ -16,8 +16,6 @@ public class MonsterOLD : BaseGameEntity
 	public RaycastHitInfo[,] hits = new RaycastHitInfo[3, 9];
 	public Listening listening;
 
-	private UnityEngine.RaycastHit hit;
-	private bool didRaycastHitSomething;
 	public UnityEngine.Vector3 targetsPosition;
 	public UnityEngine.Vector3 predictedTargetsNextPosition;
 
@@ -126,9 +124,8 @@ public class MonsterOLD : BaseGameEntity
 	//Only a ray whose first hit is the human player counts as a hit.
 	private RaycastHitInfo shootRaycast(UnityEngine.Vector3 direction)
 	{
-		didRaycastHitSomething = UnityEngine.Physics.Raycast(transform.position, direction, out hit);
-
-		if (didRaycastHitSomething && hit.collider.tag == "HumanPlayer")
+		UnityEngine.RaycastHit hit;
+		if (UnityEngine.Physics.Raycast(transform.position, direction, out hit) && hit.collider.tag == "HumanPlayer")
 		{
 			return new RaycastHitInfo(hit.distance, hit.transform);
 		}

@@ -184,7 +184,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Camera main
 		{
-			get { return Engine.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera").SelectMany(o => o.components.OfType<Camera>()).FirstOrDefault(c => c.enabled); }
+			get { return GameObject.FindGameObjectsWithTag("MainCamera").SelectMany(o => o.components.OfType<Camera>()).FirstOrDefault(c => c.enabled); }
 		}
 
 		/// <summary>
