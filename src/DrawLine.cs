@@ -18,10 +18,10 @@ public class DrawLine : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (_counter < _dist)
+		if (_dist > 0 && _counter < 1)
 		{
-			// With DrawSpeed 6, _counter grows by 0.1 / 6 ≈ 0.0167 per frame. Mathf.Lerp clamps it
-			// to 0..1, so x reaches _dist after about 60 frames.
+			// With DrawSpeed 6, _counter grows by 0.1 / 6 ≈ 0.0167 per frame and Mathf.Lerp clamps it
+			// to 0..1, so x reaches _dist after about 60 frames, however long the line.
 			_counter += .1f / DrawSpeed;
 
 			float x = Mathf.Lerp(0, _dist, _counter);

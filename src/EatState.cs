@@ -5,10 +5,8 @@ public class EatState : State<Monster>
 	private static EatState instance;
 
 	/// <summary>
-	/// The timer lives on the single shared instance, so every monster in this state counts on the
-	/// same value.
+	/// Each monster keeps its own timer in timeEaten; the limit is shared.
 	/// </summary>
-	private float timeEaten = 0f;
 	private float timeToEat = 2f;
 
 	//This class follows the singleton patterns
@@ -28,18 +26,18 @@ public class EatState : State<Monster>
 
 	public override void Enter(Monster monster)
 	{
-		timeEaten = 0f;
+		monster.timeEaten = 0f;
         Debug.Log ("Nom nom!");
 	}
 
 
 	public override void Execute(Monster monster)
 	{
-        timeEaten += Time.deltaTime;
+        monster.timeEaten += Time.deltaTime;
         // Green and blue drop by half per second: at 1 s the colour is (1, 0.5, 0.5), at 2 s pure
         // red. Exit sets it back to white.
-        monster.renderer.material.color =  new Color(1, 1 - timeEaten/2f, 1 - timeEaten/2f);
-		if(timeEaten > timeToEat)
+        monster.renderer.material.color =  new Color(1, 1 - monster.timeEaten/2f, 1 - monster.timeEaten/2f);
+		if(monster.timeEaten > timeToEat)
 		{
             monster.stateMachine.ChangeState(PatrolState.Instance);
 		}

@@ -72,8 +72,9 @@ public class FootprintRenderer : MonoBehaviour
 			// Ring slots stay null until that many footprints have been stamped.
 			if (f != null)
 			{
-				// Only render footprints which are in the render area
-				if (_visibleArea.bounds.Contains(f.Pos))
+				// Only render footprints which are in the render area, tested on the first vertex as in
+				// CheckCurFootprints, so a footprint is not spawned only to be faded out again.
+				if (_visibleArea.bounds.Contains(f.Vertices[0]))
 				{
 					// Check if this footprint was rendered before
 					bool footprintAlreadyRendered = false;

@@ -46,6 +46,12 @@ public class FootprintVisibility : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy () {
+		// The material and mesh instances belong to this footprint alone, so they go with it.
+		Destroy(_m);
+		Destroy(GetComponent<MeshFilter>().mesh);
+	}
+
 	public void Delete()
 	{
 		// Clearing the fade-in makes a half-visible footprint fade out from its current alpha.

@@ -5,10 +5,8 @@ public class GoUpStateOLD : State<MonsterOLD>
 	private static GoUpStateOLD instance;
 
 	/// <summary>
-	/// Both values live on the shared instance, so monsters climbing at the same time use one
-	/// timer.
+	/// Each monster keeps its own timer in timeWalked; the limit is shared.
 	/// </summary>
-	private float timeWalked = 0f;
 	private float timeToTop = 12f;
 
 	//This class follows the singleton patterns
@@ -28,7 +26,7 @@ public class GoUpStateOLD : State<MonsterOLD>
 
 	public override void Enter(MonsterOLD monster)
 	{
-		timeWalked = 0f;
+		monster.timeWalked = 0f;
 		Debug.Log ("Climbing!");
 		monster.GetComponent<Animator>().SetBool("go_up", true);
 	}
@@ -36,10 +34,10 @@ public class GoUpStateOLD : State<MonsterOLD>
 
 	public override void Execute(MonsterOLD monster)
 	{
-		timeWalked += Time.deltaTime;
+		monster.timeWalked += Time.deltaTime;
 		
 		// Climbing always ends after a fixed 12 s, whatever the terrain.
-		if( timeWalked > timeToTop) {
+		if( monster.timeWalked > timeToTop) {
 			monster.stateMachine.ChangeState(PatrolStateOLD.Instance);
 		}
 	}

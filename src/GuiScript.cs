@@ -22,6 +22,11 @@ public class GuiScript : MonoBehaviour
 		// Remembers the scale the rects were built with, so OnGUI rebuilds them only when
 		// itemSlotScale changes.
 		tempSlotScale=itemSlotScale;
+		// Without a slot texture OnGUI only logs, so there are no rects to build.
+		if(itemSlotTexture==null)
+		{
+			return;
+		}
 
 		// A 128 px texture at scale 0.5 on a 1920x1080 screen with pixelHeight 50 gives a 64x64
 		// rect at x 928, y 966.
@@ -37,7 +42,7 @@ public class GuiScript : MonoBehaviour
 	{
 		// Screen size is read only here and in Start, so a resolution change alone does not move
 		// the rects.
-		if(itemSlotScale!=tempSlotScale)
+		if(itemSlotScale!=tempSlotScale && itemSlotTexture!=null)
 		{
 			tempSlotScale=itemSlotScale;
 			texRect=new Rect((Screen.width-itemSlotTexture.width*itemSlotScale)/2,Screen.height-itemSlotTexture.height*itemSlotScale-pixelHeight,itemSlotTexture.width*itemSlotScale,itemSlotTexture.height*itemSlotScale);

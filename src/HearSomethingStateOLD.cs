@@ -28,7 +28,7 @@ public class HearSomethingStateOLD : State<MonsterOLD>
 	{
 		// Only the HumanPlayer and PickupStone tags leave this state. Any other tag within range
 		// keeps the monster waiting here.
-		if(monster.InBeginnAttackRange(monster.targetsPosition)) {
+		if(monster.InBeginnAttackRange(monster.targetsPosition) && monster.isSomethingInListeningArea()) {
 			if(monster.listening.objectInPerceptionArea.tag == "HumanPlayer") {
 				monster.GetFSM().ChangeState(AttackStateOLD.Instance);
 			} else if(monster.listening.objectInPerceptionArea.tag == "PickupStone") {

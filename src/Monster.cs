@@ -21,6 +21,7 @@ public class Monster : BaseGameEntity
 
 	public float damageCooldown;
 	public bool seeingHuman = false;
+	public float timeEaten;
 
 	/// <summary>
 	/// The state machine is built in the constructor, before Start, beginning in patrol with the

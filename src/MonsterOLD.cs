@@ -39,6 +39,7 @@ public class MonsterOLD : BaseGameEntity
 	public float timeToEat = 2f;
 	public float timeSlept;
 	public float timeToSleep = 5f;
+	public float timeWalked;
 	public float timeLookedAround;
 	public float minTimeToLookAround = 3f;
 

@@ -89,10 +89,12 @@ public class FootprintTests : Scene
 
 		spider.AddFootprint(new Vector3(1, 1, 1), Vector3.forward, Vector3.right, 1);
 		spider.AddFootprint(new Vector3(40, 1, 40), Vector3.forward, Vector3.right, 1);
+		spider.AddFootprint(new Vector3(4.95f, 1, 1), Vector3.forward, Vector3.right, 1);
 		Run(1);
 		GameObject[] shown = GameObject.FindGameObjectsWithTag("Footprint");
 		Assert.Single(shown);
 		Mesh mesh = shown[0].GetComponent<MeshFilter>().mesh;
+		Material material = shown[0].renderer.material;
 		Assert.Equal(spider.GetFootprints()[0].Vertices, mesh.vertices);
 		Assert.Equal(new[] { 0, 1, 2, 2, 1, 3 }, mesh.triangles);
 		Assert.Empty(prefab.GetComponent<MeshFilter>().mesh.vertices);
@@ -108,6 +110,8 @@ public class FootprintTests : Scene
 		Assert.Equal(0.5f, shown[0].renderer.material.color.a, 3);
 		Run(12);
 		Assert.False(shown[0]);
+		Assert.False(material);
+		Assert.False(mesh);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Footprint"));
 	}
 }

@@ -116,6 +116,19 @@ public class MonsterTests : Scene
 	}
 
 	[Fact]
+	public void APlayerGoneOnceTheMonsterIsInReachIsSearchedFor()
+	{
+		MonsterOLD monster = OldMonster(0, 0, Ring("ww", 20, 0)[0]);
+		GameObject human = Human(0, -2.5f);
+		Assert.True(RunUntil(() => monster.GetFSM().isInState(HearSomethingStateOLD.Instance), 5));
+
+		monster.transform.position = human.transform.position + new Vector3(0, 0, 2.2f);
+		human.SetActive(false);
+		Run(2);
+		Assert.True(monster.GetFSM().isInState(GoToPredictedPositionStateOLD.Instance));
+	}
+
+	[Fact]
 	public void ACrawlingPlayerIsNotHeard()
 	{
 		MonsterOLD monster = OldMonster(0, 0, Ring("ww", 20, 0)[0]);
