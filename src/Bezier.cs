@@ -72,7 +72,7 @@ public class Bezier
 	{
 		for (int i = 0; i < steps + 2; i++)
 		{
-			curvePositions[i] = BezierCurvePosition((float)i / (float)steps);
+			curvePositions[i] = BezierCurvePosition((float)i / steps);
 		}
 	}
 
@@ -142,8 +142,7 @@ public class Bezier
 
 		DrawBezierCurve(UnityEngine.Color.white);
 
-		UnityEngine.Vector3 derp;
-		derp = new UnityEngine.Vector3();
+		UnityEngine.Vector3 position = new UnityEngine.Vector3();
 
 		float distancePosition = 0.0f;
 		interPointPosition = 0.0f;
@@ -174,14 +173,14 @@ public class Bezier
 
 				//interPointPosition is then passed in to the interploation function that lerps(lol) the objects position between point A and B.
 				//This is what is causing the actual movement of the player, and returns Vector3.
-				derp = interpolateBetweenPoints(curvePositions[i - 1], curvePositions[i], interPointPosition);
+				position = interpolateBetweenPoints(curvePositions[i - 1], curvePositions[i], interPointPosition);
 				// Once progress passes 1 no segment matches and the zero vector is returned, so
 				// callers must stop or call ChangePoints first.
 				break;
 			}
 		}
 
-		return derp;
+		return position;
 	}
 
 	public UnityEngine.Vector3 getPointToLookAt()
@@ -191,8 +190,7 @@ public class Bezier
 
 	public UnityEngine.Vector3 interpolateBetweenPoints(UnityEngine.Vector3 pointA, UnityEngine.Vector3 pointB, float t)
 	{
-		UnityEngine.Vector3 derp = pointA + (pointB - pointA) * t;
-		return derp;
+		return pointA + (pointB - pointA) * t;
 	}
 
 	public void DrawBezierCurve(UnityEngine.Color color)
@@ -207,27 +205,27 @@ public class Bezier
 	{
 		string dump = string.Empty;
 
-		foreach (UnityEngine.Vector3 encode in curvePositions)
+		foreach (UnityEngine.Vector3 value in curvePositions)
 		{
-			dump += encode + ",  ";
+			dump += value + ",  ";
 		}
 		dump += "\nDistanceToNext:";
 
-		foreach (float encode in curvePositionsDistanceToNext)
+		foreach (float value in curvePositionsDistanceToNext)
 		{
-			dump += encode + ",  ";
+			dump += value + ",  ";
 		}
 
 		dump += "\nPercentCompleteness";
-		foreach (float encode in curvePositionPercentCompleteness)
+		foreach (float value in curvePositionPercentCompleteness)
 		{
-			dump += encode + ",  ";
+			dump += value + ",  ";
 		}
 
 		dump += "\nDistanceFromStart";
-		foreach (float encode in curvePositionDistanceFromStartToPoint)
+		foreach (float value in curvePositionDistanceFromStartToPoint)
 		{
-			dump += encode + ",  ";
+			dump += value + ",  ";
 		}
 
 		UnityEngine.Debug.Log(dump);

@@ -35,18 +35,18 @@ public class OrderWaypoints : MonoBehaviour
 			array[i].previousWaypoint = array[(((i + array.Length) - 1) % array.Length)];
 
 			//Just an extra to make the hierarchy view more understandable of which wp is which
-			string senar = string.Empty;
+			string suffix = string.Empty;
 			if (array[i] is WaypointEat)
 			{
-				senar = " (Eat)";
+				suffix = " (Eat)";
 			}
 			else if (array[i] is WaypointSleep)
 			{
-				senar = " (Sleep)";
+				suffix = " (Sleep)";
 			}
 
 			// Renames children using a 1-based index.
-			array[i].name = "Waypoint " + (i + 1) + senar;
+			array[i].name = "Waypoint " + (i + 1) + suffix;
 		}
 	}
 }
