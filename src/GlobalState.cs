@@ -4,7 +4,7 @@ public class GlobalState : State<Monster> {
 
 	private static GlobalState instance;
 
-	private float nearestTarget = 0f;
+	private float nearestTargetDistance = 0f;
 	private int nearestTargetIndex = 0;
 	private Transform targetHuman;
 
@@ -50,19 +50,19 @@ public class GlobalState : State<Monster> {
 	private void FindNearestTarget(Monster monster) {
 		// float.MaxValue means nothing was hit this frame. FollowHumanIfSpotted checks for exactly
 		// this value.
-		nearestTarget = float.MaxValue;
+		nearestTargetDistance = float.MaxValue;
 		nearestTargetIndex = 0;
 		
 		for(int i=0; i < monster.hits.Length; i++) {
-			if(monster.hits[i].getHitSomething() && monster.hits[i].getDistance() < nearestTarget) {
-				nearestTarget = monster.hits[i].getDistance();
+			if(monster.hits[i].getHitSomething() && monster.hits[i].getDistance() < nearestTargetDistance) {
+				nearestTargetDistance = monster.hits[i].getDistance();
 				nearestTargetIndex = i;
 			}
 		}
 	}
 	
 	private void FollowHumanIfSpotted(Monster monster) {
-		if(nearestTarget != float.MaxValue) {
+		if(nearestTargetDistance != float.MaxValue) {
 			monster.seeingHuman = true;
 			if(!monster.GetFSM().isInState(SeeHumanState.Instance)) {
 				monster.GetFSM().ChangeState(SeeHumanState.Instance);

@@ -4,7 +4,7 @@ public class GlobalStateOLD : State<MonsterOLD> {
 
 	private static GlobalStateOLD instance;
 
-	private float nearestTarget = 0f;
+	private float nearestTargetDistance = 0f;
 	private int nearestTargetIndexI = 0;
 	private int nearestTargetIndexJ = 0;
 	private Transform targetHuman;
@@ -67,32 +67,32 @@ public class GlobalStateOLD : State<MonsterOLD> {
 	}
  
 	private void FindNearestTarget(MonsterOLD monster) {
-		nearestTarget = float.MaxValue;
+		nearestTargetDistance = float.MaxValue;
 		nearestTargetIndexI = 0;
 		nearestTargetIndexJ = 0;
 
 		for(int i=0; i < monster.hits.GetLength(0); i++) {
 			for(int j=0; j < monster.hits.GetLength(1); j++) {
-				if(monster.hits[i,j].getHitSomething() && monster.hits[i,j].getDistance() < nearestTarget) {
-					nearestTarget = monster.hits[i,j].getDistance();
-					nearestTargetIndexI = j;
-					nearestTargetIndexJ = i;
+				if(monster.hits[i,j].getHitSomething() && monster.hits[i,j].getDistance() < nearestTargetDistance) {
+					nearestTargetDistance = monster.hits[i,j].getDistance();
+					nearestTargetIndexI = i;
+					nearestTargetIndexJ = j;
 				}
 			}
 		}
 	}
 	
 	private void FollowHumanIfSpotted(MonsterOLD monster) {
-		if(nearestTarget != float.MaxValue) {
+		if(nearestTargetDistance != float.MaxValue) {
 			monster.seeingHuman = true;
 			// Seeing a human does not cut an attack short either.
 			if(!monster.GetFSM().isInState(SeeHumanStateOLD.Instance)
 				&& !monster.GetFSM().isInState(AttackStateOLD.Instance)) {
 				monster.GetFSM().ChangeState(SeeHumanStateOLD.Instance);
 			}
-			targetHuman = monster.hits[nearestTargetIndexJ,nearestTargetIndexI].getTransformOfPoint();
+			targetHuman = monster.hits[nearestTargetIndexI,nearestTargetIndexJ].getTransformOfPoint();
 			monster.targetsPosition = targetHuman.position + targetHuman.forward * targetHuman.GetComponent<Player>().speed * Time.fixedDeltaTime;
-            monster.predictedTargetsNextPosition = targetHuman.position + targetHuman.forward * targetHuman.GetComponent<Player>().speed * Time.fixedDeltaTime * monster.hits[nearestTargetIndexJ,nearestTargetIndexI].getDistance()*4;
+            monster.predictedTargetsNextPosition = targetHuman.position + targetHuman.forward * targetHuman.GetComponent<Player>().speed * Time.fixedDeltaTime * monster.hits[nearestTargetIndexI,nearestTargetIndexJ].getDistance()*4;
 		} else {
 			monster.seeingHuman = false;	
 		}
