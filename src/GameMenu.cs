@@ -9,7 +9,7 @@ public class GameMenu: MonoBehaviour
     private bool _isVisible = false;
     private Camera _gameMenuCamera;
 
-	private bool hitKey = false;
+	private bool gameMenuOpen = false;
 
     public bool IsVisible
     {
@@ -41,10 +41,10 @@ public class GameMenu: MonoBehaviour
     {
 		// if Game Menu not opened and ESC is pressed
 		// -> Open Game Menu
-		if (Input.GetKeyDown(KeyCode.Escape) && this._gameMenuCamera.name == "Game Menu Camera" && !hitKey)
+		if (Input.GetKeyDown(KeyCode.Escape) && this._gameMenuCamera.name == "Game Menu Camera" && !gameMenuOpen)
         {
-			// hitKey marks the game menu as open. Only the "Game Menu Camera" instance can set it.
-			hitKey = true;
+			// Only the "Game Menu Camera" instance can set gameMenuOpen.
+			gameMenuOpen = true;
             this.IsVisible = !this.IsVisible;
 			// A time scale of 0 freezes physics and scaled time while the menu is shown. Update
 			// keeps running, so Escape still works.
@@ -52,10 +52,10 @@ public class GameMenu: MonoBehaviour
         }
         // If Game Menu opened and ESC is pressed
         // -> Close Game Menu
-		else if(hitKey && Input.GetKeyDown(KeyCode.Escape))
+		else if(gameMenuOpen && Input.GetKeyDown(KeyCode.Escape))
         {
 			// The else keeps one Escape press from both opening and closing in the same frame.
-			hitKey = false;
+			gameMenuOpen = false;
             this.IsVisible = !this.IsVisible;
 			Time.timeScale = 1;
         }
