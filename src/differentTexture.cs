@@ -1,11 +1,8 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class differentTexture : MonoBehaviour {
 
 	public Texture2D tex; 
-	
-	private static Dictionary<string, int> h;
 
 	// Use this for initialization
 	void Start () {
