@@ -26,10 +26,7 @@ public class DrawLine : MonoBehaviour
 
 			float x = Mathf.Lerp(0, _dist, _counter);
 
-			Vector3 pointA = Origin;
-			Vector3 pointB = Destination;
-
-			Vector3 pointAlongLine = x * Vector3.Normalize(pointB - pointA) + pointA;
+			Vector3 pointAlongLine = x * Vector3.Normalize(Destination - Origin) + Origin;
 			
 			_lineRenderer.SetPosition(1, pointAlongLine);
 		}

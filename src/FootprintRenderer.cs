@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
@@ -60,14 +59,13 @@ public class FootprintRenderer : MonoBehaviour
 		Footprint[] allFootprintsStone = _footprintDataStone.GetFootprints();
 		
 		// Both arrays are fixed-size rings, so unfilled slots come through as null.
-		List<Footprint> allFootprints = new List<Footprint>(allFootprintsStone.Concat(allFootprintsSpider));
-		Footprint[] allFootprintsArray = allFootprints.ToArray();
+		Footprint[] allFootprints = allFootprintsStone.Concat(allFootprintsSpider).ToArray();
 
         // Index buffer used for all footprints. Right now it's always 6 indexes, so we can just stay with this index buffer.
         int[] allFootprintsIndexBuffer = new int[6];
 		
 		// Loop through all footprints in the memory
-		foreach (Footprint f in allFootprintsArray)
+		foreach (Footprint f in allFootprints)
 		{
 			// Ring slots stay null until that many footprints have been stamped.
 			if (f != null)

@@ -119,7 +119,7 @@ public class Monster : BaseGameEntity
 	{
 		// Unlimited range, and only the first collider counts, so anything between the monster and
 		// the player blocks sight.
-		didRaycastHitSomething = UnityEngine.Physics.Raycast(transform.position, new UnityEngine.Vector3(direction.x, direction.y, direction.z), out hit);
+		didRaycastHitSomething = UnityEngine.Physics.Raycast(transform.position, direction, out hit);
 
 		if (didRaycastHitSomething)
 		{
