@@ -36,7 +36,7 @@ public class EatState : State<Monster>
         monster.timeEaten += Time.deltaTime;
         // Green and blue drop by half per second: at 1 s the colour is (1, 0.5, 0.5), at 2 s pure
         // red. Exit sets it back to white.
-        monster.renderer.material.color =  new Color(1, 1 - monster.timeEaten/2f, 1 - monster.timeEaten/2f);
+        monster.renderer.material.color =  new Color(1, 1 - monster.timeEaten/timeToEat, 1 - monster.timeEaten/timeToEat);
 		if(monster.timeEaten > timeToEat)
 		{
             monster.stateMachine.ChangeState(PatrolState.Instance);
