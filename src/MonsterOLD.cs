@@ -113,9 +113,9 @@ public class MonsterOLD : BaseGameEntity
 		float[] sideways = { 1.5f, 0.8f, 0.3f, 0.1f, 0f, -0.1f, -0.3f, -0.8f, -1.5f };
 		float[] heights = { 0f, -0.5f, 0.5f };
 
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < heights.Length; i++)
 		{
-			for (int j = 0; j < 9; j++)
+			for (int j = 0; j < sideways.Length; j++)
 			{
 				hits[i, j] = shootRaycast(transform.forward + transform.right * sideways[j] + transform.up * heights[i]);
 			}
